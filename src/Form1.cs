@@ -631,7 +631,7 @@ namespace PSTSplitter
         [MethodImpl(MethodImplOptions.NoInlining)]
         public FolderInfo AddFolder(string folderPath, string FolderType)
         {
-            var array = folderPath.Split(Path.DirectorySeparatorChar);
+            var array = folderPath.Split('\\');
             if (FolderType == TextResources.Get(3328) ||
                 FolderType == TextResources.Get(3354))
             {
@@ -1072,9 +1072,8 @@ namespace PSTSplitter
                                             var num2 = num/1024L;
                                             // The check runs before this message is added. The
                                             // message that crosses the limit therefore goes into
-                                            // the new file, yet num is reset to 0 instead of to
-                                            // its size, so its bytes are not counted for that
-                                            // file.
+                                            // the new file, and num starts again at its size, so
+                                            // its bytes count for that file.
                                             if (num2 >= splitsize)
                                             {
                                                 // Order matters here. getPSTPath must run first so
@@ -1090,7 +1089,7 @@ namespace PSTSplitter
                                                     sourceFolder.RetrieveFullPath(),
                                                     sourceFolder.ContainerClass);
 
-                                                num = 0L;
+                                                num = @long;
                                             }
                                         }
                                     }
@@ -1286,14 +1285,12 @@ namespace PSTSplitter
                                 loadingPanel.Visible = false;
                                 loadingCircle.Active = false;
                                 progressBar.Style = ProgressBarStyle.Blocks;
-                                // Opens the output folder in Explorer when the run finishes. This
-                                // step is in the same try as the control re-enabling, so an
-                                // exception here leaves later controls, such as splitButton,
-                                // disabled.
-                                Process.Start(outputFolder);
                                 splitButton.Enabled = true;
                                 splitSizeTextBox.Enabled = true;
                                 statusLabel.Text = TextResources.Get(3976);
+                                // Opens the output folder in Explorer when the run finishes. It
+                                // runs last, so a failure to open it leaves the controls set back.
+                                Process.Start(outputFolder);
                             };
                             label6.Invoke(method3);
                         }
@@ -1310,11 +1307,11 @@ namespace PSTSplitter
                             loadingPanel.Visible = false;
                             loadingCircle.Active = false;
                             progressBar.Style = ProgressBarStyle.Blocks;
-                            Process.Start(outputFolder);
                             progressBar.Value = 0;
                             splitButton.Enabled = true;
                             splitSizeTextBox.Enabled = true;
                             statusLabel.Text = TextResources.Get(3976);
+                            Process.Start(outputFolder);
                         }
                     }
                     catch (Exception)
