@@ -140,6 +140,7 @@ namespace PSTSplitter
                 sourceTextBox.Text = sourcePstPath;
                 if (!string.IsNullOrEmpty(sourcePstPath))
                 {
+                    folderTreeView.Nodes.Clear();
                     rootNode = folderTreeView.Nodes.Add(sourcePstPath);
                     rootNode.Checked = true;
                     var backgroundWorker = new BackgroundWorker();
@@ -733,9 +734,15 @@ namespace PSTSplitter
             MethodInvoker method = null;
             if (File.Exists(sourcePstPath))
             {
+                if (sourceStore != null)
+                {
+                    sourceStore.Dispose();
+                }
+
                 sourceStore = PersonalStorage.FromFile(sourcePstPath);
                 if (sourceStore != null)
                 {
+                    pstFolders.Clear();
                     CollectFolders(sourceStore);
                     var pathSeparator = '\\';
                     var enumerator = pstFolders.GetEnumerator();
@@ -767,9 +774,10 @@ namespace PSTSplitter
                                         if (key != TextResources.Get(2810))
                                         {
                                             var found = rootNode.Nodes.Find(key, true);
-                                            // pstFolder.treeNode is set only when a new node is
-                                            // created here. A folder whose full path already
-                                            // matched an existing node keeps treeNode null.
+                                            // pstFolder.treeNode ends at the node of the full
+                                            // path. A folder whose full path already matched an
+                                            // existing node, such as a sibling of the same name,
+                                            // shares that node.
                                             if (found.Length == 0)
                                             {
                                                 if (node == null)
@@ -788,6 +796,7 @@ namespace PSTSplitter
                                             else
                                             {
                                                 node = found[0];
+                                                pstFolder.treeNode = node;
                                             }
                                         }
                                     }
@@ -825,6 +834,7 @@ namespace PSTSplitter
                                         else
                                         {
                                             treeNode = array[0];
+                                            pstFolder.treeNode = treeNode;
                                         }
                                     }
                                 }
@@ -964,9 +974,9 @@ namespace PSTSplitter
                         {
                             method2 = null;
                             var sourceFolder = pstfolderInfo.folderInfo;
-                            // treeNode is set only when LoadFoldersDoWork created a node for this
-                            // folder. The check box on that node decides whether the folder is
-                            // copied.
+                            // treeNode is the node that LoadFoldersDoWork found or created for this
+                            // folder's path. The check box on that node decides whether the folder
+                            // is copied.
                             if (pstfolderInfo.treeNode.Checked)
                             {
                                 method = null;
@@ -1116,18 +1126,21 @@ namespace PSTSplitter
                                     if (fieldFilterCheckBox.Checked)
                                     {
                                         // The field filter matches a case-insensitive substring.
-                                        // Recipients of each kind are joined into one string with
-                                        // separators, so the text can match across a name and an
-                                        // address. An empty filter text disables this filter even
-                                        // when the box is checked.
+                                        // The sender, and the recipients of each kind, are joined
+                                        // into one string with separators, so the text can match
+                                        // across a name and an address. An empty filter text
+                                        // disables this filter even when the box is checked.
                                         var text = fieldComboBox.Text;
                                         var text2 = filterTextBox.Text;
                                         var text3 = "";
                                         var text4 = "";
                                         var text5 = "";
                                         var text6 = "";
+                                        var text7 = "";
                                         try
                                         {
+                                            text7 = message.SenderName + TextResources.Get(3842) +
+                                                    message.SenderEmailAddress + TextResources.Get(3848);
                                             foreach (var mapiRecipient in message.Recipients)
                                             {
                                                 if (mapiRecipient.RecipientType == MapiRecipientType.MAPI_TO)
@@ -1163,7 +1176,7 @@ namespace PSTSplitter
                                         {
                                             if (text == TextResources.Get(3856))
                                             {
-                                                if (!text6.ToLower().Contains(text2.ToLower()))
+                                                if (!text7.ToLower().Contains(text2.ToLower()))
                                                 {
                                                     flag = true;
                                                 }
@@ -1264,6 +1277,7 @@ namespace PSTSplitter
                     }
                     catch (Exception ex2)
                     {
+                        ReleaseStore();
                         MessageBox.Show(ex2.Message);
                     }
 

@@ -75,6 +75,16 @@ namespace Aspose.Email.Mapi
             get { return (string)element.Attribute("subject"); }
         }
 
+        public string SenderName
+        {
+            get { return (string)element.Element("sender")?.Attribute("name"); }
+        }
+
+        public string SenderEmailAddress
+        {
+            get { return (string)element.Element("sender")?.Attribute("address"); }
+        }
+
         public DateTime DeliveryTime
         {
             get

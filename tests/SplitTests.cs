@@ -31,9 +31,12 @@ namespace PSTSplitter.Tests
             return new XElement("folder", new XAttribute("name", name), new XAttribute("class", "IPF.Note"), content);
         }
 
-        private static XElement Message(string subject, string delivered = "2024-03-01T09:30:00", string body = "text")
+        private static XElement Message(string subject, string delivered = "2024-03-01T09:30:00", string body = "text",
+            string sender = "Bob")
         {
             return new XElement("message", new XAttribute("subject", subject), new XAttribute("delivered", delivered),
+                new XElement("sender", new XAttribute("name", sender),
+                    new XAttribute("address", sender.ToLower() + "@example.org")),
                 new XElement("recipient", new XAttribute("type", "To"), new XAttribute("name", "Ann"),
                     new XAttribute("address", "ann@example.org")),
                 new XElement("body", body));
@@ -44,9 +47,10 @@ namespace PSTSplitter.Tests
         {
             var path = Path.Combine(folder, "archive.pst");
             new XDocument(new XElement("store", new XAttribute("name", "archive"), folders)).Save(path);
-            form = ShowForm(answerer);
+            form = form ?? ShowForm(answerer);
             Set(form, "sourcePstPath", path);
             Set(form, "sourceFileName", "archive.pst");
+            Get<TreeView>(form, "folderTreeView").Nodes.Clear();
             var rootNode = Get<TreeView>(form, "folderTreeView").Nodes.Add(path);
             rootNode.Checked = true;
             Set(form, "rootNode", rootNode);
@@ -99,15 +103,29 @@ namespace PSTSplitter.Tests
         [Fact]
         public void SplitCopiesOnlyTheCheckedFoldersWithTheirNesting()
         {
-            var root = Open(Folder("Inbox", Message("a"), Message("b"), Folder("Sub", Message("c"))),
+            var root = Open(Folder("Inbox", Message("a"), Message("b"), Folder("Sub", Message("c")),
+                    Folder("Sub", Message("e"))),
                 Folder("Sent", Message("d")));
             root.Nodes.Cast<TreeNode>().Single(n => n.Text == "Sent").Checked = false;
 
             var store = Split().Single();
 
             Assert.Equal(new[] { "a", "b" }, Subjects(store, "Inbox"));
-            Assert.Equal(new[] { "c" }, Subjects(store, "Inbox", "Sub"));
+            // Two sibling folders of the same name share one node and land in one folder.
+            Assert.Equal(new[] { "c", "e" }, Subjects(store, "Inbox", "Sub"));
             Assert.DoesNotContain(store.Elements("folder"), f => (string)f.Attribute("name") == "Sent");
+        }
+
+        [Fact]
+        public void OpeningAnotherStoreSplitsOnlyItsFolders()
+        {
+            Open(Folder("Old", Message("o")));
+            Open(Folder("New", Message("n")));
+
+            var store = Split().Single();
+
+            Assert.Equal(new[] { "n" }, Subjects(store, "New"));
+            Assert.DoesNotContain(store.Elements("folder"), f => (string)f.Attribute("name") == "Old");
         }
 
         [Fact]
@@ -149,15 +167,15 @@ namespace PSTSplitter.Tests
         {
             Open(Folder("Inbox",
                 Message("Monthly Report", "2024-03-01T09:30:00"),
-                Message("Lunch", "2024-04-01T09:30:00"),
+                Message("Monthly report", "2024-04-01T09:30:00", sender: "Carol"),
                 Message("Old report", "2023-03-01T09:30:00"),
                 Message("Late report", "2025-03-01T09:30:00")));
             Get<CheckBox>(form, "dateFilterCheckBox").Checked = true;
             Get<DateTimePicker>(form, "fromDatePicker").Value = new DateTime(2024, 1, 1);
             Get<DateTimePicker>(form, "toDatePicker").Value = new DateTime(2024, 12, 31);
-            // The field box keeps its default field, the subject.
+            // The field box keeps its default field, the sender.
             Get<CheckBox>(form, "fieldFilterCheckBox").Checked = true;
-            Get<TextBox>(form, "filterTextBox").Text = "report";
+            Get<TextBox>(form, "filterTextBox").Text = "bob";
 
             var store = Split().Single();
 
