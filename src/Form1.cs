@@ -132,7 +132,6 @@ namespace PSTSplitter
                 // The file name is lower-cased before its extension-like parts are removed. The
                 // removals are case-sensitive, so they only work on lower-case text.
                 text = text.ToLower();
-                text = text.ToLower();
                 text = text.Replace(TextResources.Get(190), "");
                 text = text.Replace(TextResources.Get(202), "");
                 text = text.Replace(TextResources.Get(214), "");
@@ -476,8 +475,7 @@ namespace PSTSplitter
         private void BrowseOutputClick(object sender, EventArgs e)
         {
             var folderBrowserDialog = new FolderBrowserDialog();
-            var dialogResult = folderBrowserDialog.ShowDialog();
-            if (dialogResult == DialogResult.OK)
+            if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {
                 outputFolder = folderBrowserDialog.SelectedPath;
                 var text = DateTime.Now.ToString();
@@ -731,7 +729,6 @@ namespace PSTSplitter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadFoldersDoWork(object sender, DoWorkEventArgs e)
         {
-            MethodInvoker method = null;
             if (File.Exists(sourcePstPath))
             {
                 if (sourceStore != null)
@@ -745,107 +742,95 @@ namespace PSTSplitter
                     pstFolders.Clear();
                     CollectFolders(sourceStore);
                     var pathSeparator = '\\';
-                    var enumerator = pstFolders.GetEnumerator();
-                    try
+                    foreach (var pstFolder in pstFolders)
                     {
-                        while (enumerator.MoveNext())
+                        var folderInfo = pstFolder.folderInfo;
+                        if (statusLabel.InvokeRequired)
                         {
-                            var pstFolder = enumerator.Current;
-                            method = null;
-                            var folderInfo = pstFolder.folderInfo;
-                            if (statusLabel.InvokeRequired)
+                            statusLabel.Invoke((MethodInvoker)(() =>
                             {
-                                var label = statusLabel;
-                                method = () =>
+                                TreeNode node = null;
+                                var path = folderInfo.RetrieveFullPath();
+                                var key = string.Empty;
+                                // Node keys are cumulative paths ending in the separator. For
+                                // example, "Inbox\Sub\" is one key and "Inbox\" is its parent.
+                                // Find with searchAllChildren therefore returns the node for
+                                // an exact path prefix, and each folder gets a single node.
+                                foreach (var part in path.Split(pathSeparator))
                                 {
-                                    TreeNode node = null;
-                                    var path = folderInfo.RetrieveFullPath();
-                                    var key = string.Empty;
-                                    // Node keys are cumulative paths ending in the separator. For
-                                    // example, "Inbox\Sub\" is one key and "Inbox\" is its parent.
-                                    // Find with searchAllChildren therefore returns the node for
-                                    // an exact path prefix, and each folder gets a single node.
-                                    foreach (var part in path.Split(pathSeparator))
+                                    key = key + part + pathSeparator;
+                                    // Skips the key made from an empty leading segment, which
+                                    // is just the separator, so the source node stays the top
+                                    // of the tree.
+                                    if (key != TextResources.Get(2810))
                                     {
-                                        key = key + part + pathSeparator;
-                                        // Skips the key made from an empty leading segment, which
-                                        // is just the separator, so the source node stays the top
-                                        // of the tree.
-                                        if (key != TextResources.Get(2810))
+                                        var found = rootNode.Nodes.Find(key, true);
+                                        // pstFolder.treeNode ends at the node of the full
+                                        // path. A folder whose full path already matched an
+                                        // existing node, such as a sibling of the same name,
+                                        // shares that node.
+                                        if (found.Length == 0)
                                         {
-                                            var found = rootNode.Nodes.Find(key, true);
-                                            // pstFolder.treeNode ends at the node of the full
-                                            // path. A folder whose full path already matched an
-                                            // existing node, such as a sibling of the same name,
-                                            // shares that node.
-                                            if (found.Length == 0)
+                                            if (node == null)
                                             {
-                                                if (node == null)
-                                                {
-                                                    node = rootNode.Nodes.Add(key, part);
-                                                    node.Checked = true;
-                                                    pstFolder.treeNode = node;
-                                                }
-                                                else
-                                                {
-                                                    node = node.Nodes.Add(key, part);
-                                                    node.Checked = true;
-                                                    pstFolder.treeNode = node;
-                                                }
-                                            }
-                                            else
-                                            {
-                                                node = found[0];
+                                                node = rootNode.Nodes.Add(key, part);
+                                                node.Checked = true;
                                                 pstFolder.treeNode = node;
                                             }
-                                        }
-                                    }
-
-                                    rootNode.ExpandAll();
-                                };
-                                label.Invoke(method);
-                            }
-                            else
-                            {
-                                TreeNode treeNode = null;
-                                var text = folderInfo.RetrieveFullPath();
-                                var text2 = string.Empty;
-                                foreach (var str in text.Split(pathSeparator))
-                                {
-                                    text2 = text2 + str + pathSeparator;
-                                    if (text2 != TextResources.Get(2810))
-                                    {
-                                        var array = rootNode.Nodes.Find(text2, true);
-                                        if (array.Length == 0)
-                                        {
-                                            if (treeNode == null)
-                                            {
-                                                treeNode = rootNode.Nodes.Add(text2, str);
-                                                treeNode.Checked = true;
-                                                pstFolder.treeNode = treeNode;
-                                            }
                                             else
                                             {
-                                                treeNode = treeNode.Nodes.Add(text2, str);
-                                                treeNode.Checked = true;
-                                                pstFolder.treeNode = treeNode;
+                                                node = node.Nodes.Add(key, part);
+                                                node.Checked = true;
+                                                pstFolder.treeNode = node;
                                             }
                                         }
                                         else
                                         {
-                                            treeNode = array[0];
-                                            pstFolder.treeNode = treeNode;
+                                            node = found[0];
+                                            pstFolder.treeNode = node;
                                         }
                                     }
                                 }
 
                                 rootNode.ExpandAll();
-                            }
+                            }));
                         }
-                    }
-                    finally
-                    {
-                        enumerator.Dispose();
+                        else
+                        {
+                            TreeNode treeNode = null;
+                            var text = folderInfo.RetrieveFullPath();
+                            var text2 = string.Empty;
+                            foreach (var str in text.Split(pathSeparator))
+                            {
+                                text2 = text2 + str + pathSeparator;
+                                if (text2 != TextResources.Get(2810))
+                                {
+                                    var array = rootNode.Nodes.Find(text2, true);
+                                    if (array.Length == 0)
+                                    {
+                                        if (treeNode == null)
+                                        {
+                                            treeNode = rootNode.Nodes.Add(text2, str);
+                                            treeNode.Checked = true;
+                                            pstFolder.treeNode = treeNode;
+                                        }
+                                        else
+                                        {
+                                            treeNode = treeNode.Nodes.Add(text2, str);
+                                            treeNode.Checked = true;
+                                            pstFolder.treeNode = treeNode;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        treeNode = array[0];
+                                        pstFolder.treeNode = treeNode;
+                                    }
+                                }
+                            }
+
+                            rootNode.ExpandAll();
+                        }
                     }
                 }
 
@@ -898,9 +883,6 @@ namespace PSTSplitter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SplitDoWork(object sender, DoWorkEventArgs e)
         {
-            MethodInvoker method = null;
-            MethodInvoker method2 = null;
-            MethodInvoker method3 = null;
             long splitsize = 0L;
             if (File.Exists(sourcePstPath))
             {
@@ -911,8 +893,7 @@ namespace PSTSplitter
                 {
                     if (statusLabel.InvokeRequired)
                     {
-                        var label = statusLabel;
-                        method = () =>
+                        statusLabel.Invoke((MethodInvoker)(() =>
                         {
                             splitSizeTextBox.Enabled = false;
                             dateGroupBox.Enabled = false;
@@ -934,8 +915,7 @@ namespace PSTSplitter
                             // splitsize is in kilobytes: megabytes × 1024. For example, 150 gives
                             // 153600.
                             splitsize = splitSize*1024;
-                        };
-                        label.Invoke(method);
+                        }));
                     }
                     else
                     {
@@ -972,14 +952,12 @@ namespace PSTSplitter
                         long num = 0;
                         foreach (var pstfolderInfo in pstFolders)
                         {
-                            method2 = null;
                             var sourceFolder = pstfolderInfo.folderInfo;
                             // treeNode is the node that LoadFoldersDoWork found or created for this
                             // folder's path. The check box on that node decides whether the folder
                             // is copied.
                             if (pstfolderInfo.treeNode.Checked)
                             {
-                                method = null;
                                 var folderInfo = AddFolder(
                                     sourceFolder.RetrieveFullPath(),
                                     sourceFolder.ContainerClass);
@@ -987,15 +965,13 @@ namespace PSTSplitter
                                 {
                                     if (statusLabel.InvokeRequired)
                                     {
-                                        var label2 = statusLabel;
-                                        method2 = () =>
+                                        statusLabel.Invoke((MethodInvoker)(() =>
                                         {
                                             folderLabel.Text = string.Format(
                                                 TextResources.Get(14682),
                                                 sourceFolder.RetrieveFullPath());
                                             progressBar.Style = ProgressBarStyle.Marquee;
-                                        };
-                                        label2.Invoke(method2);
+                                        }));
                                     }
                                     else
                                     {
@@ -1020,8 +996,7 @@ namespace PSTSplitter
                                 {
                                     if (statusLabel.InvokeRequired)
                                     {
-                                        var label3 = statusLabel;
-                                        method2 = () =>
+                                        statusLabel.Invoke((MethodInvoker)(() =>
                                         {
                                             folderLabel.Text = string.Format(
                                                 TextResources.Get(3744),
@@ -1031,8 +1006,7 @@ namespace PSTSplitter
                                             splitSizeLabel.Text = string.Format(
                                                 TextResources.Get(3798),
                                                 splitsize);
-                                        };
-                                        label3.Invoke(method2);
+                                        }));
                                     }
                                     else
                                     {
@@ -1053,7 +1027,6 @@ namespace PSTSplitter
                                 processedCount = 0;
                                 foreach (MessageInfo messageInfo in contents)
                                 {
-                                    method = null;
                                     // Without activation, only the first 30 messages of each
                                     // folder are copied. processedCount runs 0..29, and the loop
                                     // breaks when it reaches 30. This limit resets for every
@@ -1224,8 +1197,7 @@ namespace PSTSplitter
                                     {
                                         if (statusLabel.InvokeRequired)
                                         {
-                                            var label4 = statusLabel;
-                                            method = () =>
+                                            statusLabel.Invoke((MethodInvoker)(() =>
                                             {
                                                 if (message.Subject != null)
                                                 {
@@ -1234,8 +1206,7 @@ namespace PSTSplitter
                                                         processedCount, counter,
                                                         message.Subject);
                                                 }
-                                            };
-                                            label4.Invoke(method);
+                                            }));
                                         }
                                         else if (message.Subject != null)
                                         {
@@ -1256,9 +1227,7 @@ namespace PSTSplitter
                                 {
                                     if (statusLabel.InvokeRequired)
                                     {
-                                        var label5 = statusLabel;
-                                        method2 = () => progressBar.Style = ProgressBarStyle.Marquee;
-                                        label5.Invoke(method2);
+                                        statusLabel.Invoke((MethodInvoker)(() => progressBar.Style = ProgressBarStyle.Marquee));
                                     }
                                     else
                                     {
@@ -1285,8 +1254,7 @@ namespace PSTSplitter
                     {
                         if (statusLabel.InvokeRequired)
                         {
-                            var label6 = statusLabel;
-                            method3 = () =>
+                            statusLabel.Invoke((MethodInvoker)(() =>
                             {
                                 dateGroupBox.Enabled = true;
                                 fieldGroupBox.Enabled = true;
@@ -1305,8 +1273,7 @@ namespace PSTSplitter
                                 // Opens the output folder in Explorer when the run finishes. It
                                 // runs last, so a failure to open it leaves the controls set back.
                                 Process.Start(outputFolder);
-                            };
-                            label6.Invoke(method3);
+                            }));
                         }
                         else
                         {
@@ -1499,8 +1466,7 @@ namespace PSTSplitter
             evaluationsDlg.Owner = this;
             evaluationsDlg.pd = productDetails;
             evaluationsDlg.StartPosition = FormStartPosition.CenterParent;
-            var evaluationsDlg2 = evaluationsDlg;
-            evaluationsDlg2.FormClosed += (closedSender, closedArgs) => { };
+            evaluationsDlg.FormClosed += (closedSender, closedArgs) => { };
             evaluationsDlg.ShowDialog();
         }
 
