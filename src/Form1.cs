@@ -128,14 +128,14 @@ namespace PSTSplitter
             {
                 splitButton.Enabled = false;
                 sourcePstPath = openFileDialog.FileName;
-                var text = openFileDialog.SafeFileName;
+                var fileName = openFileDialog.SafeFileName;
                 // The file name is lower-cased before its extension-like parts are removed. The
                 // removals are case-sensitive, so they only work on lower-case text.
-                text = text.ToLower();
-                text = text.Replace(TextResources.Get(190), "");
-                text = text.Replace(TextResources.Get(202), "");
-                text = text.Replace(TextResources.Get(214), "");
-                sourceFileName = text;
+                fileName = fileName.ToLower();
+                fileName = fileName.Replace(TextResources.Get(190), "");
+                fileName = fileName.Replace(TextResources.Get(202), "");
+                fileName = fileName.Replace(TextResources.Get(214), "");
+                sourceFileName = fileName;
                 sourceTextBox.Text = sourcePstPath;
                 if (!string.IsNullOrEmpty(sourcePstPath))
                 {
@@ -478,15 +478,15 @@ namespace PSTSplitter
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {
                 outputFolder = folderBrowserDialog.SelectedPath;
-                var text = DateTime.Now.ToString();
-                text = text.Replace(TextResources.Get(2798), "");
-                text = text.Replace(TextResources.Get(2804), "");
-                text = text.Replace(TextResources.Get(2810), "");
-                text = text.Replace(TextResources.Get(2816),
+                var timestamp = DateTime.Now.ToString();
+                timestamp = timestamp.Replace(TextResources.Get(2798), "");
+                timestamp = timestamp.Replace(TextResources.Get(2804), "");
+                timestamp = timestamp.Replace(TextResources.Get(2810), "");
+                timestamp = timestamp.Replace(TextResources.Get(2816),
                     TextResources.Get(2822));
-                text = text.Replace(TextResources.Get(2828),
+                timestamp = timestamp.Replace(TextResources.Get(2828),
                     TextResources.Get(2822));
-                outputFolder = outputFolder + TextResources.Get(2834) + text +
+                outputFolder = outputFolder + TextResources.Get(2834) + timestamp +
                            TextResources.Get(2810);
                 Directory.CreateDirectory(outputFolder);
                 outputTextBox.Text = outputFolder;
@@ -554,35 +554,35 @@ namespace PSTSplitter
                 outputPstName = sourceFileName;
             }
 
-            var text = outputFolder + TextResources.Get(2810) +
+            var path = outputFolder + TextResources.Get(2810) +
                        outputPstName + TextResources.Get(190);
             // If the file already exists, a timestamp stripped of separators is appended. Two
             // names produced within the same second can still collide, and CreatePST then reopens
             // the existing file instead of creating a new one.
-            if (File.Exists(text))
+            if (File.Exists(path))
             {
-                string text2 = DateTime.Now.ToString();
-                text2 = text2.Replace(TextResources.Get(2798), "");
-                text2 = text2.Replace(TextResources.Get(2810), "");
-                text2 = text2.Replace(TextResources.Get(2816), "");
-                text2 = text2.Replace(TextResources.Get(3194), "");
-                text = outputFolder + TextResources.Get(2810) + outputPstName +
-                       text2 + TextResources.Get(190);
+                string timestamp = DateTime.Now.ToString();
+                timestamp = timestamp.Replace(TextResources.Get(2798), "");
+                timestamp = timestamp.Replace(TextResources.Get(2810), "");
+                timestamp = timestamp.Replace(TextResources.Get(2816), "");
+                timestamp = timestamp.Replace(TextResources.Get(3194), "");
+                path = outputFolder + TextResources.Get(2810) + outputPstName +
+                       timestamp + TextResources.Get(190);
             }
 
-            return text;
+            return path;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void CreatePST(string Path)
+        public void CreatePST(string path)
         {
-            if (!File.Exists(Path))
+            if (!File.Exists(path))
             {
-                targetStore = PersonalStorage.Create(Path, FileFormatVersion.Unicode);
+                targetStore = PersonalStorage.Create(path, FileFormatVersion.Unicode);
             }
             else
             {
-                targetStore = PersonalStorage.FromFile(Path, true);
+                targetStore = PersonalStorage.FromFile(path, true);
             }
 
             // The display name and predefined folders are set only when a name is present. If any
@@ -630,7 +630,7 @@ namespace PSTSplitter
         [MethodImpl(MethodImplOptions.NoInlining)]
         public FolderInfo AddFolder(string folderPath, string FolderType)
         {
-            var array = folderPath.Split('\\');
+            var segments = folderPath.Split('\\');
             if (FolderType == TextResources.Get(3328) ||
                 FolderType == TextResources.Get(3354))
             {
@@ -658,8 +658,8 @@ namespace PSTSplitter
             }
 
 
-            var folderInfo = targetStore.RootFolder;
-            foreach (var text in array)
+            var folder = targetStore.RootFolder;
+            foreach (var segment in segments)
             {
                 // If targetStore is null, no segment is processed and the root folder reference is
                 // returned unchanged. Any error on a segment is swallowed and the walk continues
@@ -668,43 +668,43 @@ namespace PSTSplitter
                 {
                     try
                     {
-                        var subFolders = folderInfo.EnumerateFolders();
-                        var flag = false;
-                        foreach (var folderInfo2 in subFolders)
+                        var subFolders = folder.EnumerateFolders();
+                        var found = false;
+                        foreach (var subFolder in subFolders)
                         {
                             // The loop does not break, so when names repeat, the last match wins.
-                            if (folderInfo2.DisplayName == text)
+                            if (subFolder.DisplayName == segment)
                             {
-                                flag = true;
-                                folderInfo = folderInfo2;
+                                found = true;
+                                folder = subFolder;
                             }
                         }
 
-                        if (!flag)
+                        if (!found)
                         {
                             if (FolderType == "")
                             {
-                                if (text == TextResources.Get(3258))
+                                if (segment == TextResources.Get(3258))
                                 {
                                     FolderType = TextResources.Get(3638);
                                 }
-                                else if (text == TextResources.Get(3220))
+                                else if (segment == TextResources.Get(3220))
                                 {
                                     FolderType = TextResources.Get(3612);
                                 }
-                                else if (text == TextResources.Get(3200))
+                                else if (segment == TextResources.Get(3200))
                                 {
                                     FolderType = TextResources.Get(3374);
                                 }
-                                else if (text == TextResources.Get(3240))
+                                else if (segment == TextResources.Get(3240))
                                 {
                                     FolderType = TextResources.Get(3446);
                                 }
-                                else if (text == TextResources.Get(3518))
+                                else if (segment == TextResources.Get(3518))
                                 {
                                     FolderType = TextResources.Get(3544);
                                 }
-                                else if (text == TextResources.Get(3658))
+                                else if (segment == TextResources.Get(3658))
                                 {
                                     FolderType = TextResources.Get(3498);
                                 }
@@ -714,7 +714,7 @@ namespace PSTSplitter
                                 }
                             }
 
-                            folderInfo = folderInfo.AddSubFolder(text, FolderType);
+                            folder = folder.AddSubFolder(segment, FolderType);
                         }
                     }
                     catch
@@ -723,7 +723,7 @@ namespace PSTSplitter
                 }
             }
 
-            return folderInfo;
+            return folder;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -797,34 +797,34 @@ namespace PSTSplitter
                         }
                         else
                         {
-                            TreeNode treeNode = null;
-                            var text = folderInfo.RetrieveFullPath();
-                            var text2 = string.Empty;
-                            foreach (var str in text.Split(pathSeparator))
+                            TreeNode node = null;
+                            var path = folderInfo.RetrieveFullPath();
+                            var key = string.Empty;
+                            foreach (var part in path.Split(pathSeparator))
                             {
-                                text2 = text2 + str + pathSeparator;
-                                if (text2 != TextResources.Get(2810))
+                                key = key + part + pathSeparator;
+                                if (key != TextResources.Get(2810))
                                 {
-                                    var array = rootNode.Nodes.Find(text2, true);
-                                    if (array.Length == 0)
+                                    var found = rootNode.Nodes.Find(key, true);
+                                    if (found.Length == 0)
                                     {
-                                        if (treeNode == null)
+                                        if (node == null)
                                         {
-                                            treeNode = rootNode.Nodes.Add(text2, str);
-                                            treeNode.Checked = true;
-                                            pstFolder.treeNode = treeNode;
+                                            node = rootNode.Nodes.Add(key, part);
+                                            node.Checked = true;
+                                            pstFolder.treeNode = node;
                                         }
                                         else
                                         {
-                                            treeNode = treeNode.Nodes.Add(text2, str);
-                                            treeNode.Checked = true;
-                                            pstFolder.treeNode = treeNode;
+                                            node = node.Nodes.Add(key, part);
+                                            node.Checked = true;
+                                            pstFolder.treeNode = node;
                                         }
                                     }
                                     else
                                     {
-                                        treeNode = array[0];
-                                        pstFolder.treeNode = treeNode;
+                                        node = found[0];
+                                        pstFolder.treeNode = node;
                                     }
                                 }
                             }
@@ -1324,16 +1324,16 @@ namespace PSTSplitter
         private void CollectFolders(PersonalStorage personalStorage)
         {
             var subFolders = personalStorage.RootFolder.GetSubFolders();
-            foreach (var allinfo in subFolders)
+            foreach (var folder in subFolders)
             {
                 try
                 {
                     var item = new PSTFolderInfo
                     {
-                        folderInfo = allinfo
+                        folderInfo = folder
                     };
                     pstFolders.Add(item);
-                    CollectSubFolders(allinfo);
+                    CollectSubFolders(folder);
                 }
                 catch
                 {
@@ -1347,16 +1347,16 @@ namespace PSTSplitter
             try
             {
                 var subFolders = folderInfo.GetSubFolders();
-                foreach (var info in subFolders)
+                foreach (var subFolder in subFolders)
                 {
                     try
                     {
                         var item = new PSTFolderInfo
                         {
-                            folderInfo = info
+                            folderInfo = subFolder
                         };
                         pstFolders.Add(item);
-                        CollectSubFolders(info);
+                        CollectSubFolders(subFolder);
                     }
                     catch
                     {
