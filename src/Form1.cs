@@ -883,7 +883,7 @@ namespace PSTSplitter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SplitDoWork(object sender, DoWorkEventArgs e)
         {
-            long splitsize = 0L;
+            long splitSizeKilobytes = 0L;
             if (File.Exists(sourcePstPath))
             {
                 // The mail library license has to be applied before any store is opened or created
@@ -909,12 +909,11 @@ namespace PSTSplitter
                             progressBar.Style = ProgressBarStyle.Marquee;
                             splitButton.Enabled = false;
                             // Convert.ToInt32 throws on text that is not a number. The surrounding
-                            // catch swallows that, which leaves splitsize at 0, and size splitting
-                            // is then skipped because it requires splitsize > 0.
+                            // catch swallows that, which leaves splitSizeKilobytes at 0, and size
+                            // splitting is then skipped because it requires splitSizeKilobytes > 0.
                             splitSize = Convert.ToInt32(splitSizeTextBox.Text);
-                            // splitsize is in kilobytes: megabytes × 1024. For example, 150 gives
-                            // 153600.
-                            splitsize = splitSize*1024;
+                            // splitSizeKilobytes is megabytes × 1024. For example, 150 gives 153600.
+                            splitSizeKilobytes = splitSize*1024;
                         }));
                     }
                     else
@@ -933,7 +932,7 @@ namespace PSTSplitter
                         splitSize = Convert.ToInt32(splitSizeTextBox.Text);
                         splitButton.Enabled = false;
                         splitSizeTextBox.Enabled = false;
-                        splitsize = splitSize*1024;
+                        splitSizeKilobytes = splitSize*1024;
                     }
                 }
                 catch (Exception)
@@ -949,16 +948,16 @@ namespace PSTSplitter
                         // written.
                         var pstPath = getPSTPath();
                         CreatePST(pstPath);
-                        long num = 0;
-                        foreach (var pstfolderInfo in pstFolders)
+                        long partBytes = 0;
+                        foreach (var pstFolder in pstFolders)
                         {
-                            var sourceFolder = pstfolderInfo.folderInfo;
+                            var sourceFolder = pstFolder.folderInfo;
                             // treeNode is the node that LoadFoldersDoWork found or created for this
                             // folder's path. The check box on that node decides whether the folder
                             // is copied.
-                            if (pstfolderInfo.treeNode.Checked)
+                            if (pstFolder.treeNode.Checked)
                             {
-                                var folderInfo = AddFolder(
+                                var targetFolder = AddFolder(
                                     sourceFolder.RetrieveFullPath(),
                                     sourceFolder.ContainerClass);
                                 try
@@ -1005,7 +1004,7 @@ namespace PSTSplitter
 
                                             splitSizeLabel.Text = string.Format(
                                                 TextResources.Get(3798),
-                                                splitsize);
+                                                splitSizeKilobytes);
                                         }));
                                     }
                                     else
@@ -1017,7 +1016,7 @@ namespace PSTSplitter
 
                                         splitSizeLabel.Text = string.Format(
                                             TextResources.Get(3798),
-                                            splitsize);
+                                            splitSizeKilobytes);
                                     }
                                 }
                                 catch (Exception)
@@ -1040,24 +1039,24 @@ namespace PSTSplitter
                                     // The size is read from PR_MESSAGE_SIZE before extraction, so
                                     // the size count reflects what the source store reports, not
                                     // the size the message takes in the target file.
-                                    var @long = messageInfo.Properties[MapiPropertyTag.PR_MESSAGE_SIZE].GetLong();
+                                    var messageSize = messageInfo.Properties[MapiPropertyTag.PR_MESSAGE_SIZE].GetLong();
                                     var message = sourceStore.ExtractMessage(messageInfo);
-                                    // Rollover check. num holds bytes added since the current
-                                    // output file was opened. num/1024 gives kilobytes, and that
-                                    // is compared with splitsize (megabytes × 1024). With the
-                                    // default of 150, a new file starts once 153,600 KB
-                                    // (157,286,400 bytes) have been counted.
-                                    if (splitBySize && splitsize > 0L)
+                                    // Rollover check. partBytes holds bytes added since the
+                                    // current output file was opened. partBytes/1024 gives
+                                    // kilobytes, and that is compared with splitSizeKilobytes
+                                    // (megabytes × 1024). With the default of 150, a new file
+                                    // starts once 153,600 KB (157,286,400 bytes) have been counted.
+                                    if (splitBySize && splitSizeKilobytes > 0L)
                                     {
-                                        num += @long;
-                                        if (num > 0L)
+                                        partBytes += messageSize;
+                                        if (partBytes > 0L)
                                         {
-                                            var num2 = num/1024L;
+                                            var partKilobytes = partBytes/1024L;
                                             // The check runs before this message is added. The
                                             // message that crosses the limit therefore goes into
-                                            // the new file, and num starts again at its size, so
-                                            // its bytes count for that file.
-                                            if (num2 >= splitsize)
+                                            // the new file, and partBytes starts again at its
+                                            // size, so its bytes count for that file.
+                                            if (partKilobytes >= splitSizeKilobytes)
                                             {
                                                 // Order matters here. getPSTPath must run first so
                                                 // the part number advances, and ReleaseStore must
@@ -1068,19 +1067,19 @@ namespace PSTSplitter
                                                 pstPath = getPSTPath();
                                                 ReleaseStore();
                                                 CreatePST(pstPath);
-                                                folderInfo = AddFolder(
+                                                targetFolder = AddFolder(
                                                     sourceFolder.RetrieveFullPath(),
                                                     sourceFolder.ContainerClass);
 
-                                                num = @long;
+                                                partBytes = messageSize;
                                             }
                                         }
                                     }
 
-                                    // flag set to true means skip this message. Every enabled
+                                    // skip set to true drops this message. Every enabled
                                     // filter can only set it; none clears it, except that the date
                                     // check itself writes false when the message is in range.
-                                    var flag = false;
+                                    var skip = false;
                                     if (dateFilterCheckBox.Checked)
                                     {
                                         // IsWithinRange excludes both ends, so a delivery time
@@ -1088,11 +1087,11 @@ namespace PSTSplitter
                                         if (IsWithinRange(message.DeliveryTime,
                                             fromDatePicker.Value, toDatePicker.Value))
                                         {
-                                            flag = false;
+                                            skip = false;
                                         }
                                         else
                                         {
-                                            flag = true;
+                                            skip = true;
                                         }
                                     }
 
@@ -1103,34 +1102,34 @@ namespace PSTSplitter
                                         // into one string with separators, so the text can match
                                         // across a name and an address. An empty filter text
                                         // disables this filter even when the box is checked.
-                                        var text = fieldComboBox.Text;
-                                        var text2 = filterTextBox.Text;
-                                        var text3 = "";
-                                        var text4 = "";
-                                        var text5 = "";
-                                        var text6 = "";
-                                        var text7 = "";
+                                        var field = fieldComboBox.Text;
+                                        var filterText = filterTextBox.Text;
+                                        var toText = "";
+                                        var ccText = "";
+                                        var bccText = "";
+                                        var subjectText = "";
+                                        var senderText = "";
                                         try
                                         {
-                                            text7 = message.SenderName + TextResources.Get(3842) +
+                                            senderText = message.SenderName + TextResources.Get(3842) +
                                                     message.SenderEmailAddress + TextResources.Get(3848);
                                             foreach (var mapiRecipient in message.Recipients)
                                             {
                                                 if (mapiRecipient.RecipientType == MapiRecipientType.MAPI_TO)
                                                 {
-                                                    text3 = text3 + mapiRecipient.DisplayName + TextResources.Get(3842) +
+                                                    toText = toText + mapiRecipient.DisplayName + TextResources.Get(3842) +
                                                             mapiRecipient.EmailAddress + TextResources.Get(3848);
                                                 }
 
                                                 if (mapiRecipient.RecipientType == MapiRecipientType.MAPI_CC)
                                                 {
-                                                    text4 = text4 + mapiRecipient.DisplayName + TextResources.Get(3842) +
+                                                    ccText = ccText + mapiRecipient.DisplayName + TextResources.Get(3842) +
                                                             mapiRecipient.EmailAddress + TextResources.Get(3848);
                                                 }
 
                                                 if (mapiRecipient.RecipientType == MapiRecipientType.MAPI_BCC)
                                                 {
-                                                    text5 = text5 + mapiRecipient.DisplayName + TextResources.Get(3842) +
+                                                    bccText = bccText + mapiRecipient.DisplayName + TextResources.Get(3842) +
                                                             mapiRecipient.EmailAddress + TextResources.Get(3848);
                                                 }
                                             }
@@ -1139,47 +1138,47 @@ namespace PSTSplitter
                                             // the strings as collected so far. A subject that was
                                             // never read stays empty, so any non-empty filter then
                                             // skips the message.
-                                            text6 = message.Subject ?? "";
+                                            subjectText = message.Subject ?? "";
                                         }
                                         catch
                                         {
                                         }
 
-                                        if (!string.IsNullOrEmpty(text2))
+                                        if (!string.IsNullOrEmpty(filterText))
                                         {
-                                            if (text == TextResources.Get(3856))
+                                            if (field == TextResources.Get(3856))
                                             {
-                                                if (!text7.ToLower().Contains(text2.ToLower()))
+                                                if (!senderText.ToLower().Contains(filterText.ToLower()))
                                                 {
-                                                    flag = true;
+                                                    skip = true;
                                                 }
                                             }
-                                            else if (text == TextResources.Get(3868))
+                                            else if (field == TextResources.Get(3868))
                                             {
-                                                if (!text3.ToLower().Contains(text2.ToLower()))
+                                                if (!toText.ToLower().Contains(filterText.ToLower()))
                                                 {
-                                                    flag = true;
+                                                    skip = true;
                                                 }
                                             }
-                                            else if (text == TextResources.Get(3876))
+                                            else if (field == TextResources.Get(3876))
                                             {
-                                                if (!text5.ToLower().Contains(text2.ToLower()))
+                                                if (!bccText.ToLower().Contains(filterText.ToLower()))
                                                 {
-                                                    flag = true;
+                                                    skip = true;
                                                 }
                                             }
-                                            else if (text == TextResources.Get(3886))
+                                            else if (field == TextResources.Get(3886))
                                             {
-                                                if (!text4.ToLower().Contains(text2.ToLower()))
+                                                if (!ccText.ToLower().Contains(filterText.ToLower()))
                                                 {
-                                                    flag = true;
+                                                    skip = true;
                                                 }
                                             }
-                                            else if (text == TextResources.Get(3894))
+                                            else if (field == TextResources.Get(3894))
                                             {
-                                                if (!text6.ToLower().Contains(text2.ToLower()))
+                                                if (!subjectText.ToLower().Contains(filterText.ToLower()))
                                                 {
-                                                    flag = true;
+                                                    skip = true;
                                                 }
                                             }
                                         }
@@ -1188,9 +1187,9 @@ namespace PSTSplitter
                                     // A skipped message still counts toward processedCount and
                                     // toward the size total above, so filtered messages use up
                                     // both the trial limit and the split size.
-                                    if (!flag)
+                                    if (!skip)
                                     {
-                                        folderInfo.AddMessage(message);
+                                        targetFolder.AddMessage(message);
                                     }
 
                                     try
@@ -1244,10 +1243,10 @@ namespace PSTSplitter
                         // store and may be incomplete on disk.
                         ReleaseStore();
                     }
-                    catch (Exception ex2)
+                    catch (Exception ex)
                     {
                         ReleaseStore();
-                        MessageBox.Show(ex2.Message);
+                        MessageBox.Show(ex.Message);
                     }
 
                     try
